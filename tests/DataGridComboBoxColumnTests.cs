@@ -7,17 +7,13 @@ using Xunit;
 
 namespace Vallevan.Tests{
 	public class DataGridComboBoxColumnTests{
-		[Fact]
-		public void TheCellShowsTheNameOfTheStoredIdAndStoresTheIdOfTheWrittenName(){
-			DataSet myDataSet=ComboHelperTests.CustomerDataSet();
-			DataTable myOrders=myDataSet.Tables.Add("Orders");
-			myOrders.Columns.Add("CustomerCode",typeof(long));
-			myOrders.Rows.Add(7L);
-			myOrders.Rows.Add(5L);
-
+		/// <summary>
+		/// A grid over the orders whose CustomerCode column is a combo of ComboHelperTests' customers.
+		/// </summary>
+		static DataGrid ComboGrid(DataTable orders){
 			DataGridComboBoxColumn myColumn=new DataGridComboBoxColumn();
 			myColumn.MappingName="CustomerCode";
-			myColumn.ColumnComboBox.DataSource=ComboHelper.GetComboValues(myDataSet,"Customers","Code","Name",true,"");
+			myColumn.ColumnComboBox.DataSource=ComboHelper.GetComboValues(ComboHelperTests.CustomerDataSet(),"Customers","Code","Name",true,"");
 			myColumn.ColumnComboBox.ValueMember="Id";
 			myColumn.ColumnComboBox.DisplayMember="Name";
 			DataGridTableStyle myStyle=new DataGridTableStyle();
@@ -25,7 +21,21 @@ namespace Vallevan.Tests{
 			myStyle.GridColumnStyles.Add(myColumn);
 			DataGrid myGrid=new DataGrid();
 			myGrid.TableStyles.Add(myStyle);
-			myGrid.DataSource=myOrders;
+			myGrid.DataSource=orders;
+			return myGrid;
+		}
+		static DataTable OrderTable(params long[] codes){
+			DataTable myOrders=new DataTable("Orders");
+			myOrders.Columns.Add("CustomerCode",typeof(long));
+			foreach (long myCode in codes){
+				myOrders.Rows.Add(myCode);
+			}
+			return myOrders;
+		}
+		[Fact]
+		public void TheCellShowsTheNameOfTheStoredIdAndStoresTheIdOfTheWrittenName(){
+			DataTable myOrders=OrderTable(7L,5L);
+			DataGrid myGrid=ComboGrid(myOrders);
 			using (Form myForm=new Form()){
 				myForm.Controls.Add(myGrid);
 				myForm.Show();
@@ -37,6 +47,30 @@ namespace Vallevan.Tests{
 				Assert.Equal(7L,myOrders.Rows[1]["CustomerCode"]);
 				myGrid[0,0]="Nobody";
 				Assert.Equal(DBNull.Value,myOrders.Rows[0]["CustomerCode"]);
+			}
+		}
+		[Fact]
+		public void EditingKeepsTheLastRowOfAGridWithMoreRowsThanAtTheLastEdit(){
+			DataGrid myFewGrid=ComboGrid(OrderTable(7L));
+			DataTable myMany=OrderTable(7L,7L,7L);
+			DataGrid myManyGrid=ComboGrid(myMany);
+			myManyGrid.Top=myFewGrid.Bottom;
+			using (Form myForm=new Form()){
+				myForm.Controls.AddRange(new Control[]{myFewGrid,myManyGrid});
+				myForm.Show();
+				// The many grid is left on its last row, the few grid edited, and the many grid entered again.
+				myManyGrid.Focus();
+				myManyGrid.CurrentCell=new DataGridCell(2,0);
+				myFewGrid.Focus();
+				myManyGrid.Focus();
+				Assert.Equal(3,myMany.Rows.Count);
+				Assert.Equal(7L,myMany.Rows[2]["CustomerCode"]);
+
+				// A row added by code stays when an earlier row is edited.
+				myMany.Rows.Add(7L);
+				myManyGrid.CurrentCell=new DataGridCell(0,0);
+				Assert.Equal(4,myMany.Rows.Count);
+				Assert.Equal(7L,myMany.Rows[3]["CustomerCode"]);
 			}
 		}
 		[Fact]

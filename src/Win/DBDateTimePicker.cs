@@ -45,7 +45,7 @@ namespace Vallevan.Win{
 				}
 				// Out-of-range dates show as empty here, because DateTimePicker rejects a Value
 				// outside MinDate..MaxDate.
-				if ((this.ShowCheckBox==true) && (m_EmptyAsNull==true)){
+				if (this.ShowCheckBox==true){
 					if ((Convert.ToDateTime(value)<this.MinDate) ||
 						(Convert.ToDateTime(value)>this.MaxDate)){
 						Checked=false;

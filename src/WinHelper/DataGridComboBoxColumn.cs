@@ -32,9 +32,11 @@ namespace Vallevan.WinHelper{
 		private int _rowNum;
 		private bool _isEditing;
 		/// <summary>
-		/// Static, so it is shared by every column, and each constructor resets it to -1.
+		/// Static, so it is shared by every column, and each constructor resets it to -1. It counts
+		/// the rows of _rowCountSource and starts afresh on another source.
 		/// </summary>
 		public static int myRowCount;
+		private static CurrencyManager _rowCountSource;
 		public DataSet ds;
 		public DataGridComboBoxColumn() : base(){
 			_source=null;
@@ -70,12 +72,13 @@ namespace Vallevan.WinHelper{
 			this.DataGridTableStyle.DataGrid.Scroll-=new EventHandler(HandleScroll);
 		}
 		protected override void Edit(System.Windows.Forms.CurrencyManager source,int rowNum,System.Drawing.Rectangle bounds,bool readOnly,string instantText,bool cellIsVisible){
-			if (myRowCount==-1){
+			if (myRowCount==-1 || _rowCountSource!=source){
 				myRowCount=source.Count;
+				_rowCountSource=source;
 			}
-			// When the row count has grown since the last edit, the last row is removed and a new
-			// one added.
-			if (myRowCount<source.Count){			
+			// When the row count has grown since the last edit and the last row is the one edited, it
+			// is removed and a new one added.
+			if (myRowCount<source.Count && rowNum==source.Count-1){			
 				source.RemoveAt(source.Count-1);
 				source.AddNew();
 			}
@@ -111,8 +114,9 @@ namespace Vallevan.WinHelper{
 				ColumnComboBox.BringToFront();
 				ColumnComboBox.Focus();
 			}
-			// Added on every edit and removed in LeaveComboBox. Scrolling hides the combo, which
-			// does not move with the cell.
+			// Removed and added again on every edit, so that it is never added twice, and removed in
+			// LeaveComboBox. Scrolling hides the combo, which does not move with the cell.
+			this.DataGridTableStyle.DataGrid.Scroll-=new EventHandler(HandleScroll);
 			this.DataGridTableStyle.DataGrid.Scroll+=new EventHandler(HandleScroll);
 		}
 		protected override bool Commit(System.Windows.Forms.CurrencyManager dataSource,int rowNum){
