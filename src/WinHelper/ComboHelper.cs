@@ -38,8 +38,7 @@ namespace Vallevan.WinHelper{
 				myDataRow["Name"]=myRow[descriptionItemValue].ToString();
 				myTable.Rows.Add(myDataRow);
 			}
-			DataView myView=new DataView(myTable);
-			return myView;
+			return new DataView(myTable);
 		}
 		/// <summary>
 		/// Gives the blank value for a type: zero, "", MinValue, false, an empty array or
@@ -54,22 +53,22 @@ namespace Vallevan.WinHelper{
 			dataType.Equals(typeof(System.Decimal))||
 			dataType.Equals(typeof(System.Single))){
 				// Boxed Int32; the DataRow converts it to the column's type on assignment.
-				return (object) 0;
+				return 0;
 			}
 			else if(dataType.Equals(typeof(System.String))){
-				return (object) "";
+				return "";
 			}
 			else if(dataType.Equals(typeof(System.DateTime))){
-				return (object) System.DateTime.MinValue;
+				return System.DateTime.MinValue;
 			}
 			else if(dataType.Equals(typeof(System.Boolean))){
-				return (object) false;
+				return false;
 			}
 			else if(dataType.Equals(typeof(System.Byte[]))){
-				return (object) new System.Byte[0];
+				return new System.Byte[0];
 			}
 			else if(dataType.Equals(typeof(System.Guid))){
-				return (object) System.Guid.Empty;
+				return System.Guid.Empty;
 			}
 			else{
 				throw new Exception($"Unrecognized type {dataType}");
