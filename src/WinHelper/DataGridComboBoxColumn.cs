@@ -140,17 +140,17 @@ namespace Vallevan.WinHelper{
 		protected override object GetColumnValueAtRow(System.Windows.Forms.CurrencyManager source,int rowNum){
 			object myValueFromField = base.GetColumnValueAtRow(source,rowNum);
 			// Data View Of combo box
-			DataView iptsView=(DataView)ColumnComboBox.DataSource;
-			int intIptsRowCount=iptsView.Count;
+			DataView myComboView=(DataView)ColumnComboBox.DataSource;
+			int myComboRowCount=myComboView.Count;
 			
 			int intCtr = 0;
-            for (intCtr = 0; intCtr<intIptsRowCount; intCtr++){
-				if (myValueFromField.Equals(iptsView[intCtr][ColumnComboBox.ValueMember])){
+            for (intCtr = 0; intCtr<myComboRowCount; intCtr++){
+				if (myValueFromField.Equals(myComboView[intCtr][ColumnComboBox.ValueMember])){
 					 break;
 				}
 			}
-			if (intCtr<=intIptsRowCount-1){
-				return iptsView[intCtr][ColumnComboBox.DisplayMember];
+			if (intCtr<=myComboRowCount-1){
+				return myComboView[intCtr][ColumnComboBox.DisplayMember];
 			}else{
 				return DBNull.Value;
 			}
@@ -161,17 +161,17 @@ namespace Vallevan.WinHelper{
 		/// </summary>
 		protected override void SetColumnValueAtRow(System.Windows.Forms.CurrencyManager source,int rowNum,object value){
 			object myValue=value;
-			DataView iptsView=(DataView)ColumnComboBox.DataSource;
-			int intIptsRowCount=iptsView.Count;
+			DataView myComboView=(DataView)ColumnComboBox.DataSource;
+			int myComboRowCount=myComboView.Count;
 			
 			int intCtr = 0;
-            for (intCtr = 0; intCtr<intIptsRowCount; intCtr++){
-				if (myValue.Equals(iptsView[intCtr][ColumnComboBox.DisplayMember].ToString())){
+            for (intCtr = 0; intCtr<myComboRowCount; intCtr++){
+				if (myValue.Equals(myComboView[intCtr][ColumnComboBox.DisplayMember].ToString())){
 					 break;
 				}
 			}
-			if (intCtr<=intIptsRowCount-1){
-				myValue=iptsView[intCtr][ColumnComboBox.ValueMember];
+			if (intCtr<=myComboRowCount-1){
+				myValue=myComboView[intCtr][ColumnComboBox.ValueMember];
 			}else{
 				myValue=DBNull.Value;
 			}
